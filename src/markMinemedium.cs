@@ -1,0 +1,143 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// Places and removes mine marks around the player on the medium board. Loads scene 4 once 20 marks
+/// stand, matching the 20 mines of gridmngermedium.
+/// </summary>
+public class markMinemedium : MonoBehaviour
+{
+    public GameObject Cube;
+    private Vector3 charPos;
+    private Vector3 minePos;
+    /// <summary>
+    /// Marks currently standing: plus one per keypad press, minus one per mark removed by click.
+    /// </summary>
+    private int num = 0;
+    private int counter = 0;
+    /// <summary>
+    /// Only a value of exactly 1 adds to counter.
+    /// </summary>
+    public void callCount(int countcap)
+    {
+        if (countcap == 1)
+        {
+            counter++;
+        }
+    }
+    /// <summary>
+    /// Called by gridmngermedium.UpdateGrid with the number of caps it hid.
+    /// </summary>
+    public void chaincapCount(int countchaincap)
+    {
+        counter += countchaincap;
+    }
+
+
+    void Update()
+    {
+        // Looked up every frame. An object tagged Player must exist, or this throws.
+        charPos = GameObject.FindGameObjectWithTag("Player").transform.position;
+        // Keypad layout: 7 8 9 mark at z + 1, 4 and 6 at the player's z, 1 2 3 at z - 1. Key 5 is
+        // unused. Each press adds a mark even on an already marked cell.
+        if (Input.GetKeyDown("[1]"))
+        {
+            num++;
+            minePos.x = charPos.x - 1;
+            minePos.y = charPos.y;
+            minePos.z = charPos.z - 1;
+            GameObject newtile1 = Instantiate(Cube, transform);
+            newtile1.transform.position = minePos;
+        }
+
+        if (Input.GetKeyDown("[2]"))
+        {
+            num++;
+            minePos.x = charPos.x ;
+            minePos.y = charPos.y;
+            minePos.z = charPos.z - 1;
+            GameObject newtile1 = Instantiate(Cube, transform);
+            newtile1.transform.position = minePos;
+        }
+        if (Input.GetKeyDown("[3]"))
+        {
+            num++;
+            minePos.x = charPos.x + 1;
+            minePos.y = charPos.y;
+            minePos.z = charPos.z - 1;
+            GameObject newtile1 = Instantiate(Cube, transform);
+            newtile1.transform.position = minePos;
+        }
+
+        if (Input.GetKeyDown("[4]"))
+        {
+            num++;
+            minePos.x = charPos.x - 1;
+            minePos.y = charPos.y;
+            minePos.z = charPos.z ;
+            GameObject newtile1 = Instantiate(Cube, transform);
+            newtile1.transform.position = minePos;
+        }
+
+        if (Input.GetKeyDown("[6]"))
+        {
+            num++;
+            minePos.x = charPos.x + 1;
+            minePos.y = charPos.y;
+            minePos.z = charPos.z;
+            GameObject newtile1 = Instantiate(Cube, transform);
+            newtile1.transform.position = minePos;
+        }
+
+        if (Input.GetKeyDown("[7]"))
+        {
+            num++;
+            minePos.x = charPos.x - 1;
+            minePos.y = charPos.y;
+            minePos.z = charPos.z + 1;
+            GameObject newtile1 = Instantiate(Cube, transform);
+            newtile1.transform.position = minePos;
+        }
+
+        if (Input.GetKeyDown("[8]"))
+        {
+            num++;
+            minePos.x = charPos.x ;
+            minePos.y = charPos.y;
+            minePos.z = charPos.z + 1;
+            GameObject newtile1 = Instantiate(Cube, transform);
+            newtile1.transform.position = minePos;
+        }
+
+        if (Input.GetKeyDown("[9]"))
+        {
+            num++;
+            minePos.x = charPos.x + 1;
+            minePos.y = charPos.y;
+            minePos.z = charPos.z + 1;
+            GameObject newtile1 = Instantiate(Cube, transform);
+            newtile1.transform.position = minePos;
+        }
+
+        if (Input.GetMouseButtonDown(0))
+        {
+            RaycastHit hit;
+            // Rays reach 100 units, and only objects tagged mark are removed.
+            if (Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out hit, 100))
+            {
+                if (hit.transform.gameObject != null && hit.transform.tag == "mark")
+                {
+                    num--;
+                    Destroy(hit.transform.gameObject);
+                }
+            }
+        }
+        Debug.Log("minecount " + num);
+        Debug.Log("capcount " + counter);
+        // Checked after this frame's input. The mark positions are not compared with the mines.
+        if(num == 20)
+        {
+            SceneManager.LoadScene(4);
+        }
+    }
+}
