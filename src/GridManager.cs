@@ -50,6 +50,8 @@ public class GridManager : MonoBehaviour
         // Cells are numbered row by row as row * rows + column, so a 7 by 7 board uses 0 to 48.
         int cellCount = rows * cols;
         int counter = 0;
+        // Unused slots of locatons hold -1, which matches no cell.
+        Array.Fill(locatons, -1);
         var rnd = new System.Random();
         var randomNumbers = new List<int>();
         int randomNumber;
@@ -262,27 +264,27 @@ public class GridManager : MonoBehaviour
                         // left edge
                         if (i - gridSize >= 0 && i - gridSize < cellCount)
                         {
-                            grid[xIndex, zIndex + 1].SetActive(false);
+                            grid[xIndex - 1, zIndex].SetActive(false);
                             countcapsChain++;
                         }
                         if (i - gridSize + 1 >= 0 && i - gridSize + 1 < cellCount)
                         {
-                            grid[xIndex + 1, zIndex + 1].SetActive(false);
+                            grid[xIndex - 1, zIndex + 1].SetActive(false);
                             countcapsChain++;
                         }
                         if (i + 1 >= 0 && i + 1 < cellCount)
                         {
-                            grid[xIndex + 1, zIndex].SetActive(false);
+                            grid[xIndex, zIndex + 1].SetActive(false);
                             countcapsChain++;
                         }
                         if (i + gridSize >= 0 && i + gridSize < cellCount)
                         {
-                            grid[xIndex, zIndex - 1].SetActive(false);
+                            grid[xIndex + 1, zIndex].SetActive(false);
                             countcapsChain++;
                         }
                         if (i + gridSize + 1 >= 0 && i + gridSize + 1 < cellCount)
                         {
-                            grid[xIndex + 1, zIndex - 1].SetActive(false);
+                            grid[xIndex + 1, zIndex + 1].SetActive(false);
                             countcapsChain++;
                         }
 
@@ -292,27 +294,27 @@ public class GridManager : MonoBehaviour
                         // right edge
                         if (i - gridSize - 1 >= 0 && i - gridSize - 1 < cellCount)
                         {
-                            grid[xIndex - 1, zIndex + 1].SetActive(false);
+                            grid[xIndex - 1, zIndex - 1].SetActive(false);
                             countcapsChain++;
                         }
                         if (i - gridSize >= 0 && i - gridSize < cellCount)
                         {
-                            grid[xIndex, zIndex + 1].SetActive(false);
+                            grid[xIndex - 1, zIndex].SetActive(false);
                             countcapsChain++;
                         }
                         if (i - 1 >= 0 && i - 1 < cellCount)
                         {
-                            grid[xIndex - 1, zIndex].SetActive(false);
+                            grid[xIndex, zIndex - 1].SetActive(false);
                             countcapsChain++;
                         }
                         if (i + gridSize - 1 >= 0 && i + gridSize - 1 < cellCount)
                         {
-                            grid[xIndex - 1, zIndex - 1].SetActive(false);
+                            grid[xIndex + 1, zIndex - 1].SetActive(false);
                             countcapsChain++;
                         }
                         if (i + gridSize >= 0 && i + gridSize < cellCount)
                         {
-                            grid[xIndex, zIndex - 1].SetActive(false);
+                            grid[xIndex + 1, zIndex].SetActive(false);
                             countcapsChain++;
                         }
                     }
@@ -321,42 +323,42 @@ public class GridManager : MonoBehaviour
                         // in between left and right edges
                         if (i - gridSize - 1 >= 0 && i - gridSize - 1 < cellCount)
                         {
-                            grid[xIndex - 1, zIndex + 1].SetActive(false);
+                            grid[xIndex - 1, zIndex - 1].SetActive(false);
                             countcapsChain++;
                         }
                         if (i - gridSize >= 0 && i - gridSize < cellCount)
                         {
-                            grid[xIndex, zIndex + 1].SetActive(false);
+                            grid[xIndex - 1, zIndex].SetActive(false);
                             countcapsChain++;
                         }
                         if (i - gridSize + 1 >= 0 && i - gridSize + 1 < cellCount)
                         {
-                            grid[xIndex + 1, zIndex + 1].SetActive(false);
+                            grid[xIndex - 1, zIndex + 1].SetActive(false);
                             countcapsChain++;
                         }
                         if (i - 1 >= 0 && i - 1 < cellCount)
                         {
-                            grid[xIndex - 1, zIndex].SetActive(false);
+                            grid[xIndex, zIndex - 1].SetActive(false);
                             countcapsChain++;
                         }
                         if (i + 1 >= 0 && i + 1 < cellCount)
                         {
-                            grid[xIndex + 1, zIndex].SetActive(false);
+                            grid[xIndex, zIndex + 1].SetActive(false);
                             countcapsChain++;
                         }
                         if (i + gridSize - 1 >= 0 && i + gridSize - 1 < cellCount)
                         {
-                            grid[xIndex - 1, zIndex - 1].SetActive(false);
+                            grid[xIndex + 1, zIndex - 1].SetActive(false);
                             countcapsChain++;
                         }
                         if (i + gridSize >= 0 && i + gridSize < cellCount)
                         {
-                            grid[xIndex, zIndex - 1].SetActive(false);
+                            grid[xIndex + 1, zIndex].SetActive(false);
                             countcapsChain++;
                         }
                         if (i + gridSize + 1 >= 0 && i + gridSize + 1 < cellCount)
                         {
-                            grid[xIndex + 1, zIndex - 1].SetActive(false);
+                            grid[xIndex + 1, zIndex + 1].SetActive(false);
                             countcapsChain++;
                         }
                     }

@@ -49,6 +49,8 @@ public class gridmngerhard : MonoBehaviour
         // Cells are numbered row by row as row * rows + column, so a 15 by 15 board uses 0 to 224.
         int cellCount = rows * cols;
         int counter = 0;
+        // Unused slots of locatons hold -1, which matches no cell.
+        Array.Fill(locatons, -1);
         var rnd = new System.Random();
         var randomNumbers = new List<int>();
         int randomNumber;
@@ -261,27 +263,27 @@ public class gridmngerhard : MonoBehaviour
                         // left edge
                         if (i - gridSize >= 0 && i - gridSize < cellCount)
                         {
-                            grid[xIndex, zIndex + 1].SetActive(false);
+                            grid[xIndex - 1, zIndex].SetActive(false);
                             countcapsChain++;
                         }
                         if (i - gridSize + 1 >= 0 && i - gridSize + 1 < cellCount)
                         {
-                            grid[xIndex + 1, zIndex + 1].SetActive(false);
+                            grid[xIndex - 1, zIndex + 1].SetActive(false);
                             countcapsChain++;
                         }
                         if (i + 1 >= 0 && i + 1 < cellCount)
                         {
-                            grid[xIndex + 1, zIndex].SetActive(false);
+                            grid[xIndex, zIndex + 1].SetActive(false);
                             countcapsChain++;
                         }
                         if (i + gridSize >= 0 && i + gridSize < cellCount)
                         {
-                            grid[xIndex, zIndex - 1].SetActive(false);
+                            grid[xIndex + 1, zIndex].SetActive(false);
                             countcapsChain++;
                         }
                         if (i + gridSize + 1 >= 0 && i + gridSize + 1 < cellCount)
                         {
-                            grid[xIndex + 1, zIndex - 1].SetActive(false);
+                            grid[xIndex + 1, zIndex + 1].SetActive(false);
                             countcapsChain++;
                         }
 
@@ -291,27 +293,27 @@ public class gridmngerhard : MonoBehaviour
                         // right edge
                         if (i - gridSize - 1 >= 0 && i - gridSize - 1 < cellCount)
                         {
-                            grid[xIndex - 1, zIndex + 1].SetActive(false);
+                            grid[xIndex - 1, zIndex - 1].SetActive(false);
                             countcapsChain++;
                         }
                         if (i - gridSize >= 0 && i - gridSize < cellCount)
                         {
-                            grid[xIndex, zIndex + 1].SetActive(false);
+                            grid[xIndex - 1, zIndex].SetActive(false);
                             countcapsChain++;
                         }
                         if (i - 1 >= 0 && i - 1 < cellCount)
                         {
-                            grid[xIndex - 1, zIndex].SetActive(false);
+                            grid[xIndex, zIndex - 1].SetActive(false);
                             countcapsChain++;
                         }
                         if (i + gridSize - 1 >= 0 && i + gridSize - 1 < cellCount)
                         {
-                            grid[xIndex - 1, zIndex - 1].SetActive(false);
+                            grid[xIndex + 1, zIndex - 1].SetActive(false);
                             countcapsChain++;
                         }
                         if (i + gridSize >= 0 && i + gridSize < cellCount)
                         {
-                            grid[xIndex, zIndex - 1].SetActive(false);
+                            grid[xIndex + 1, zIndex].SetActive(false);
                             countcapsChain++;
                         }
                     }
@@ -320,42 +322,42 @@ public class gridmngerhard : MonoBehaviour
                         // in between left and right edges
                         if (i - gridSize - 1 >= 0 && i - gridSize - 1 < cellCount)
                         {
-                            grid[xIndex - 1, zIndex + 1].SetActive(false);
+                            grid[xIndex - 1, zIndex - 1].SetActive(false);
                             countcapsChain++;
                         }
                         if (i - gridSize >= 0 && i - gridSize < cellCount)
                         {
-                            grid[xIndex, zIndex + 1].SetActive(false);
+                            grid[xIndex - 1, zIndex].SetActive(false);
                             countcapsChain++;
                         }
                         if (i - gridSize + 1 >= 0 && i - gridSize + 1 < cellCount)
                         {
-                            grid[xIndex + 1, zIndex + 1].SetActive(false);
+                            grid[xIndex - 1, zIndex + 1].SetActive(false);
                             countcapsChain++;
                         }
                         if (i - 1 >= 0 && i - 1 < cellCount)
                         {
-                            grid[xIndex - 1, zIndex].SetActive(false);
+                            grid[xIndex, zIndex - 1].SetActive(false);
                             countcapsChain++;
                         }
                         if (i + 1 >= 0 && i + 1 < cellCount)
                         {
-                            grid[xIndex + 1, zIndex].SetActive(false);
+                            grid[xIndex, zIndex + 1].SetActive(false);
                             countcapsChain++;
                         }
                         if (i + gridSize - 1 >= 0 && i + gridSize - 1 < cellCount)
                         {
-                            grid[xIndex - 1, zIndex - 1].SetActive(false);
+                            grid[xIndex + 1, zIndex - 1].SetActive(false);
                             countcapsChain++;
                         }
                         if (i + gridSize >= 0 && i + gridSize < cellCount)
                         {
-                            grid[xIndex, zIndex - 1].SetActive(false);
+                            grid[xIndex + 1, zIndex].SetActive(false);
                             countcapsChain++;
                         }
                         if (i + gridSize + 1 >= 0 && i + gridSize + 1 < cellCount)
                         {
-                            grid[xIndex + 1, zIndex - 1].SetActive(false);
+                            grid[xIndex + 1, zIndex + 1].SetActive(false);
                             countcapsChain++;
                         }
                     }

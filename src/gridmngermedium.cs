@@ -22,7 +22,7 @@ public class gridmngermedium : MonoBehaviour
     public GameObject[,] grid = new GameObject[10, 10];
     /// <summary>
     /// Holds the indices of tiles with no adjacent mines, filled from slot 0 in tile order. Unused
-    /// slots keep the default 0.
+    /// slots hold -1.
     /// </summary>
     public int[] locatons = new int[100];
     public GameObject grid1;
@@ -51,6 +51,8 @@ public class gridmngermedium : MonoBehaviour
     {
         int totalTiles = rows * cols;
         int q = 0;
+        // Unused slots of locatons hold -1, which matches no cell.
+        System.Array.Fill(locatons, -1);
         System.Random random = new System.Random();
         List<int> mineLocations = new List<int>();
         int mineCount = 0;
@@ -267,27 +269,27 @@ public class gridmngermedium : MonoBehaviour
                 {
                     if (i - adj >= 0 && i - adj < totalTiles)
                     {
-                        grid[row, col + 1].SetActive(false);
+                        grid[row - 1, col].SetActive(false);
                         countcapsChain++;
                     }
                     if (i - adj + 1 >= 0 && i - adj + 1 < totalTiles)
                     {
-                        grid[row + 1, col + 1].SetActive(false);
+                        grid[row - 1, col + 1].SetActive(false);
                         countcapsChain++;
                     }
                     if (i + 1 >= 0 && i + 1 < totalTiles)
                     {
-                        grid[row + 1, col].SetActive(false);
+                        grid[row, col + 1].SetActive(false);
                         countcapsChain++;
                     }
                     if (i + adj >= 0 && i + adj < totalTiles)
                     {
-                        grid[row, col - 1].SetActive(false);
+                        grid[row + 1, col].SetActive(false);
                         countcapsChain++;
                     }
                     if (i + adj + 1 >= 0 && i + adj + 1 < totalTiles)
                     {
-                        grid[row + 1, col - 1].SetActive(false);
+                        grid[row + 1, col + 1].SetActive(false);
                         countcapsChain++;
                     }
                 }
@@ -295,69 +297,69 @@ public class gridmngermedium : MonoBehaviour
                 {
                     if (i - adj - 1 >= 0 && i - adj - 1 < totalTiles)
                     {
-                        grid[row - 1, col + 1].SetActive(false);
+                        grid[row - 1, col - 1].SetActive(false);
                         countcapsChain++;
                     }
                     if (i - adj >= 0 && i - adj < totalTiles)
                     {
-                        grid[row, col + 1].SetActive(false);
+                        grid[row - 1, col].SetActive(false);
                         countcapsChain++;
                     }
                     if (i - 1 >= 0 && i - 1 < totalTiles)
                     {
-                        grid[row - 1, col].SetActive(false);
+                        grid[row, col - 1].SetActive(false);
                         countcapsChain++;
                     }
                     if (i + adj - 1 >= 0 && i + adj - 1 < totalTiles)
                     {
-                        grid[row - 1, col - 1].SetActive(false);
+                        grid[row + 1, col - 1].SetActive(false);
                         countcapsChain++;
                     }
                     if (i + adj >= 0 && i + adj < totalTiles)
                     {
-                        grid[row, col - 1].SetActive(false);
+                        grid[row + 1, col].SetActive(false);
                         countcapsChain++;
                     }
                 }
                 else if (i % adj != 0 && (i + 1) % adj != 0)
                 {
                     if (i - adj - 1 >= 0 && i - adj - 1 < totalTiles) {
-                        grid[row - 1, col + 1].SetActive(false);
+                        grid[row - 1, col - 1].SetActive(false);
                         countcapsChain++;
                     }
                     if (i - adj >= 0 && i - adj < totalTiles)
                     {
-                        grid[row, col + 1].SetActive(false);
+                        grid[row - 1, col].SetActive(false);
                         countcapsChain++;
                     }
                     if (i - adj + 1 >= 0 && i - adj + 1 < totalTiles)
                     {
-                        grid[row + 1, col + 1].SetActive(false);
+                        grid[row - 1, col + 1].SetActive(false);
                         countcapsChain++;
                     }
                     if (i - 1 >= 0 && i - 1 < totalTiles)
                     {
-                        grid[row - 1, col].SetActive(false);
+                        grid[row, col - 1].SetActive(false);
                         countcapsChain++;
                     }
                     if (i + 1 >= 0 && i + 1 < totalTiles)
                     {
-                        grid[row + 1, col].SetActive(false);
+                        grid[row, col + 1].SetActive(false);
                         countcapsChain++;
                     }   
                     if (i + adj - 1 >= 0 && i + adj - 1 < totalTiles)
                     {
-                        grid[row - 1, col - 1].SetActive(false);
+                        grid[row + 1, col - 1].SetActive(false);
                         countcapsChain++;
                     }
                     if (i + adj >= 0 && i + adj < totalTiles)
                     {
-                        grid[row, col - 1].SetActive(false);
+                        grid[row + 1, col].SetActive(false);
                         countcapsChain++;
                     }
                     if (i + adj + 1 >= 0 && i + adj + 1 < totalTiles)
                     {
-                        grid[row + 1, col - 1].SetActive(false);
+                        grid[row + 1, col + 1].SetActive(false);
                         countcapsChain++;
                     }
                 }

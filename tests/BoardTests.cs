@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -23,5 +24,53 @@ public class BoardTests
                 }
             }
         }
+    }
+
+    [Fact]
+    public void KnockingTheCapOfAnEmptyTileOpensItsNeighboursOnTheBoardAndANumberedOneOnlyItself()
+    {
+        foreach ((int scene, int size, _) in Board.All)
+        {
+            // A board where cell 0 shows a number and some tile on its border is empty.
+            int[,] tiles;
+            (int, int)[] border;
+            do
+            {
+                Board.Load(scene);
+                tiles = Board.Tiles(size);
+                border = (from r in Enumerable.Range(0, size)
+                          from c in Enumerable.Range(0, size)
+                          where (r == 0 || c == 0 || r == size - 1 || c == size - 1) && tiles[r, c] == 0
+                          select (r, c)).ToArray();
+            } while (tiles[0, 0] == 0 || border.Length == 0);
+            GameObject ball = GameObject.FindGameObjectWithTag("Player");
+            HashSet<(int, int)> open = new HashSet<(int, int)> { (0, 0) };
+            Assert.Equal(1, Knock(ball, 0, 0));
+            Assert.Equal(open, Opened(size));
+            foreach ((int row, int col) in border.Where(cell => !open.Contains(cell)))
+            {
+                (int, int)[] around = Board.Around(row, col, size);
+                bool allClosed = !around.Any(open.Contains);
+                int counted = Knock(ball, row, col);
+                open.Add((row, col));
+                open.UnionWith(around);
+                Assert.Equal(open, Opened(size));
+                if (allClosed) Assert.Equal(1 + around.Length, counted);
+            }
+        }
+    }
+
+    static int Knock(GameObject ball, int row, int col)
+    {
+        int before = Board.CapCount();
+        Host.Collide(ball, Board.Find("Cap", row, col));
+        return Board.CapCount() - before;
+    }
+
+    static HashSet<(int, int)> Opened(int size)
+    {
+        HashSet<(int, int)> open = new HashSet<(int, int)>(from r in Enumerable.Range(0, size) from c in Enumerable.Range(0, size) select (r, c));
+        open.ExceptWith(Host.Objects.Where(o => o.tag == "Cap").Select(Board.Cell));
+        return open;
     }
 }
