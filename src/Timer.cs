@@ -16,8 +16,8 @@ public class Timer : MonoBehaviour
         // Elapsed seconds since this component started.
         float t = Time.time - startTime;
         string minutes = ((int)t / 60).ToString();
-        // Seconds are not zero-padded: 65 s shows as "1:5".
-        string seconds = ((int)t % 60).ToString();
+        // Seconds take two digits: 65 s shows as "1:05".
+        string seconds = ((int)t % 60).ToString("00");
 
         timerText.text = minutes + ":" + seconds;
     }
