@@ -60,6 +60,60 @@ public class BoardTests
         }
     }
 
+    [Fact]
+    public void TheBallOnAMineHidesItUnpausesAudioAndEndsTheGameWhileItsCapDoesNot()
+    {
+        Board.Load(5);
+        GameObject ball = GameObject.FindGameObjectWithTag("Player");
+        GameObject mine = Host.Objects.First(o => o.tag == "mine");
+        (int row, int col) = Board.Cell(mine);
+        AudioListener.pause = true;
+        Host.Collide(ball, Board.Find("Cap", row, col));
+        Host.Frame();
+        Assert.Equal(5, Host.Scene);
+        Host.Collide(ball, mine);
+        Assert.DoesNotContain(mine, Host.Objects);
+        Assert.False(AudioListener.pause);
+        Host.Frame();
+        Assert.Equal(2, Host.Scene);
+    }
+
+    [Fact]
+    public void KeypadKeysMarkAroundTheBallAClickRemovesAMarkAndAsManyMarksAsMinesEndTheBoard()
+    {
+        Dictionary<string, (int, int)> keys = new Dictionary<string, (int, int)>
+        {
+            ["[1]"] = (4, 2), ["[2]"] = (4, 3), ["[3]"] = (4, 4), ["[4]"] = (3, 2),
+            ["[6]"] = (3, 4), ["[7]"] = (2, 2), ["[8]"] = (2, 3), ["[9]"] = (2, 4),
+        };
+        foreach ((int scene, _, int mines) in Board.All)
+        {
+            Board.Load(scene);
+            GameObject.FindGameObjectWithTag("Player").transform.position = new Vector3(3, 2, -3);
+            foreach ((string key, (int row, int col)) in keys)
+            {
+                Host.PressKey(key);
+                Host.Frame();
+                Assert.NotNull(Board.Find("mark", row, col));
+            }
+            Host.Click(2, -2);
+            Host.Frame();
+            Assert.Null(Board.Find("mark", 2, 2));
+            Host.Click(5, -5);
+            Host.Frame();
+            Assert.Equal(keys.Count - 1, Host.Objects.Count(o => o.tag == "mark"));
+            for (int marks = keys.Count - 1; marks < mines - 1; marks++)
+            {
+                Host.PressKey("[8]");
+                Host.Frame();
+            }
+            Assert.Equal(scene, Host.Scene);
+            Host.PressKey("[8]");
+            Host.Frame();
+            Assert.Equal(4, Host.Scene);
+        }
+    }
+
     static int Knock(GameObject ball, int row, int col)
     {
         int before = Board.CapCount();
