@@ -195,10 +195,12 @@ namespace UnityEngine
         public GameObject gameObject { get; }
     }
 
+    /// <summary>
+    /// A ray pointing straight down from its origin, as the camera's rays do.
+    /// </summary>
     public struct Ray
     {
         public Vector3 origin;
-        public Vector3 direction;
     }
 
     public struct RaycastHit
@@ -218,7 +220,7 @@ namespace UnityEngine
         /// </summary>
         public Ray ScreenPointToRay(Vector3 pos)
         {
-            return new Ray { origin = new Vector3(pos.x, transform.position.y, pos.y), direction = new Vector3(0, -1, 0) };
+            return new Ray { origin = new Vector3(pos.x, transform.position.y, pos.y) };
         }
     }
 
@@ -234,35 +236,15 @@ namespace UnityEngine
             float nearest = maxDistance;
             foreach (GameObject o in Host.Live())
             {
-                float enter = Enter(ray, o.transform.position);
-                if (enter > 0 && enter <= nearest)
+                Vector3 p = o.transform.position;
+                float enter = ray.origin.y - (p.y + 0.5f);
+                if (Math.Abs(p.x - ray.origin.x) <= 0.5f && Math.Abs(p.z - ray.origin.z) <= 0.5f && enter > 0 && enter <= nearest)
                 {
                     nearest = enter;
                     hitInfo.transform = o.transform;
                 }
             }
             return hitInfo.transform != null;
-        }
-
-        static float Enter(Ray ray, Vector3 centre)
-        {
-            float[] origin = { ray.origin.x, ray.origin.y, ray.origin.z };
-            float[] direction = { ray.direction.x, ray.direction.y, ray.direction.z };
-            float[] middle = { centre.x, centre.y, centre.z };
-            float near = float.MinValue, far = float.MaxValue;
-            for (int i = 0; i < 3; i++)
-            {
-                if (direction[i] == 0)
-                {
-                    if (Math.Abs(origin[i] - middle[i]) > 0.5f) return -1;
-                    continue;
-                }
-                float a = (middle[i] - 0.5f - origin[i]) / direction[i];
-                float b = (middle[i] + 0.5f - origin[i]) / direction[i];
-                near = Math.Max(near, Math.Min(a, b));
-                far = Math.Min(far, Math.Max(a, b));
-            }
-            return near <= far ? near : -1;
         }
     }
 
