@@ -36,8 +36,7 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original) where T : Object
         {
-            GameObject source = original as GameObject;
-            return (T)(Object)source.Copy(null, source.transform.position, source.transform.rotation);
+            return Instantiate(original, (Transform)null);
         }
 
         public static T Instantiate<T>(T original, Transform parent) where T : Object
