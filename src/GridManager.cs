@@ -226,6 +226,7 @@ public class GridManager : MonoBehaviour
         Destroy(TileSeven);
         Destroy(TileEight);
         Destroy(TileZero);
+        Destroy(BaseBoard);
     }
 
     // Update is called once per frame

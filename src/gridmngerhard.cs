@@ -225,6 +225,7 @@ public class gridmngerhard : MonoBehaviour
         Destroy(TileSeven);
         Destroy(TileEight);
         Destroy(TileZero);
+        Destroy(BaseBoard);
     }
 
     // Update is called once per frame

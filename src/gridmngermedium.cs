@@ -232,6 +232,7 @@ public class gridmngermedium : MonoBehaviour
         Destroy(sixTile);
         Destroy(sevenTile);
         Destroy(eightTile);
+        Destroy(baseboard);
        
         
        
