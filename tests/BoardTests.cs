@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -31,31 +32,27 @@ public class BoardTests
     {
         foreach ((int scene, int size, _) in Board.All)
         {
-            // A board where cell 0 shows a number and some tile on its border is empty.
-            int[,] tiles;
-            (int, int)[] border;
+            // A board where cell 0 shows a number and, off the first and last rows, a tile on
+            // each side edge and one between them are empty.
+            int[,] tiles = null;
+            Func<int, int, bool> empty = (first, last) => (from r in Enumerable.Range(1, size - 2) from c in Enumerable.Range(first, last - first + 1) where tiles[r, c] == 0 select r).Any();
             do
             {
                 Board.Load(scene);
                 tiles = Board.Tiles(size);
-                border = (from r in Enumerable.Range(0, size)
-                          from c in Enumerable.Range(0, size)
-                          where (r == 0 || c == 0 || r == size - 1 || c == size - 1) && tiles[r, c] == 0
-                          select (r, c)).ToArray();
-            } while (tiles[0, 0] == 0 || border.Length == 0);
+            } while (tiles[0, 0] == 0 || !empty(0, 0) || !empty(size - 1, size - 1) || !empty(1, size - 2));
             GameObject ball = GameObject.FindGameObjectWithTag("Player");
-            HashSet<(int, int)> open = new HashSet<(int, int)> { (0, 0) };
-            Assert.Equal(1, Knock(ball, 0, 0));
-            Assert.Equal(open, Opened(size));
-            foreach ((int row, int col) in border.Where(cell => !open.Contains(cell)))
+            GameObject[] caps = Host.Objects.Where(o => o.tag == "Cap").ToArray();
+            // Every cap is knocked off the closed board, which is closed again after.
+            for (int row = 0; row < size; row++)
             {
-                (int, int)[] around = Board.Around(row, col, size);
-                bool allClosed = !around.Any(open.Contains);
-                int counted = Knock(ball, row, col);
-                open.Add((row, col));
-                open.UnionWith(around);
-                Assert.Equal(open, Opened(size));
-                if (allClosed) Assert.Equal(1 + around.Length, counted);
+                for (int col = 0; col < size; col++)
+                {
+                    (int, int)[] around = tiles[row, col] == 0 ? Board.Around(row, col, size) : new (int, int)[0];
+                    Assert.Equal(1 + around.Length, Knock(ball, row, col));
+                    Assert.Equal(new HashSet<(int, int)>(around) { (row, col) }, Opened(size));
+                    foreach (GameObject cap in caps) cap.SetActive(true);
+                }
             }
         }
     }
