@@ -103,8 +103,8 @@ public class gridmngerhard : MonoBehaviour
         {
             // The row comes from division and the column from the remainder. Both assume rows ==
             // cols.
-            int xIndex = i2 / rows;
-            int zIndex = i2 % cols;
+            int row = i2 / rows;
+            int col = i2 % cols;
             int gridSize = rows; // assume a square grid
             int mineCount = 0;
 
@@ -114,8 +114,8 @@ public class gridmngerhard : MonoBehaviour
 
             // Columns run along +x and rows along -z. With tileSize 1, cell 17 is row 1, column 2,
             // placed at (2, 0, -1).
-            xOffset = zIndex * tileSize;
-            zOffset = xIndex * -tileSize;
+            xOffset = col * tileSize;
+            zOffset = row * -tileSize;
 
             // The edge split drops neighbours that would wrap to the far side of the previous or
             // next row. The range checks drop those above the first row or below the last.
@@ -209,7 +209,7 @@ public class gridmngerhard : MonoBehaviour
 
             // grid stores the cap, not the tile, set 0.61 above the tile and not parented to this
             // object. UpdateGrid finds a cell by comparing against these caps.
-            grid[xIndex, zIndex] = (GameObject)Instantiate(Resources.Load("Cap"), new Vector3(xOffset, yOffset + 0.61f, zOffset), Quaternion.identity);
+            grid[row, col] = (GameObject)Instantiate(Resources.Load("Cap"), new Vector3(xOffset, yOffset + 0.61f, zOffset), Quaternion.identity);
         }
         
         // Removes the templates once every cell has its copy. The spawned copies stay.
@@ -246,45 +246,45 @@ public class gridmngerhard : MonoBehaviour
         // matches after being deactivated.
         for (int i = 0; i < cellCount; i++)
         {
-            int xIndex = i / rows;
-            int zIndex = i % cols;
+            int row = i / rows;
+            int col = i % cols;
 
             // Reset on every scanned cell, so the reported value covers only the matched cell.
             countcapsChain = 0;
 
-            if (grid[xIndex, zIndex] == gridcheck)
+            if (grid[row, col] == gridcheck)
             {
                 // Only zero cells chain. A numbered cell uncovers just itself.
                 if (Array.IndexOf(locatons, i) != -1)
                 {
-                    Debug.Log(xIndex + " , " + zIndex + " , " + i + " , " + gridSize);
+                    Debug.Log(row + " , " + col + " , " + i + " , " + gridSize);
                     // Uses the same left, right and interior split as GenerateGrid.
                     if (i % gridSize == 0)
                     {
                         // left edge
                         if (i - gridSize >= 0 && i - gridSize < cellCount)
                         {
-                            grid[xIndex - 1, zIndex].SetActive(false);
+                            grid[row - 1, col].SetActive(false);
                             countcapsChain++;
                         }
                         if (i - gridSize + 1 >= 0 && i - gridSize + 1 < cellCount)
                         {
-                            grid[xIndex - 1, zIndex + 1].SetActive(false);
+                            grid[row - 1, col + 1].SetActive(false);
                             countcapsChain++;
                         }
                         if (i + 1 >= 0 && i + 1 < cellCount)
                         {
-                            grid[xIndex, zIndex + 1].SetActive(false);
+                            grid[row, col + 1].SetActive(false);
                             countcapsChain++;
                         }
                         if (i + gridSize >= 0 && i + gridSize < cellCount)
                         {
-                            grid[xIndex + 1, zIndex].SetActive(false);
+                            grid[row + 1, col].SetActive(false);
                             countcapsChain++;
                         }
                         if (i + gridSize + 1 >= 0 && i + gridSize + 1 < cellCount)
                         {
-                            grid[xIndex + 1, zIndex + 1].SetActive(false);
+                            grid[row + 1, col + 1].SetActive(false);
                             countcapsChain++;
                         }
 
@@ -294,27 +294,27 @@ public class gridmngerhard : MonoBehaviour
                         // right edge
                         if (i - gridSize - 1 >= 0 && i - gridSize - 1 < cellCount)
                         {
-                            grid[xIndex - 1, zIndex - 1].SetActive(false);
+                            grid[row - 1, col - 1].SetActive(false);
                             countcapsChain++;
                         }
                         if (i - gridSize >= 0 && i - gridSize < cellCount)
                         {
-                            grid[xIndex - 1, zIndex].SetActive(false);
+                            grid[row - 1, col].SetActive(false);
                             countcapsChain++;
                         }
                         if (i - 1 >= 0 && i - 1 < cellCount)
                         {
-                            grid[xIndex, zIndex - 1].SetActive(false);
+                            grid[row, col - 1].SetActive(false);
                             countcapsChain++;
                         }
                         if (i + gridSize - 1 >= 0 && i + gridSize - 1 < cellCount)
                         {
-                            grid[xIndex + 1, zIndex - 1].SetActive(false);
+                            grid[row + 1, col - 1].SetActive(false);
                             countcapsChain++;
                         }
                         if (i + gridSize >= 0 && i + gridSize < cellCount)
                         {
-                            grid[xIndex + 1, zIndex].SetActive(false);
+                            grid[row + 1, col].SetActive(false);
                             countcapsChain++;
                         }
                     }
@@ -323,42 +323,42 @@ public class gridmngerhard : MonoBehaviour
                         // in between left and right edges
                         if (i - gridSize - 1 >= 0 && i - gridSize - 1 < cellCount)
                         {
-                            grid[xIndex - 1, zIndex - 1].SetActive(false);
+                            grid[row - 1, col - 1].SetActive(false);
                             countcapsChain++;
                         }
                         if (i - gridSize >= 0 && i - gridSize < cellCount)
                         {
-                            grid[xIndex - 1, zIndex].SetActive(false);
+                            grid[row - 1, col].SetActive(false);
                             countcapsChain++;
                         }
                         if (i - gridSize + 1 >= 0 && i - gridSize + 1 < cellCount)
                         {
-                            grid[xIndex - 1, zIndex + 1].SetActive(false);
+                            grid[row - 1, col + 1].SetActive(false);
                             countcapsChain++;
                         }
                         if (i - 1 >= 0 && i - 1 < cellCount)
                         {
-                            grid[xIndex, zIndex - 1].SetActive(false);
+                            grid[row, col - 1].SetActive(false);
                             countcapsChain++;
                         }
                         if (i + 1 >= 0 && i + 1 < cellCount)
                         {
-                            grid[xIndex, zIndex + 1].SetActive(false);
+                            grid[row, col + 1].SetActive(false);
                             countcapsChain++;
                         }
                         if (i + gridSize - 1 >= 0 && i + gridSize - 1 < cellCount)
                         {
-                            grid[xIndex + 1, zIndex - 1].SetActive(false);
+                            grid[row + 1, col - 1].SetActive(false);
                             countcapsChain++;
                         }
                         if (i + gridSize >= 0 && i + gridSize < cellCount)
                         {
-                            grid[xIndex + 1, zIndex].SetActive(false);
+                            grid[row + 1, col].SetActive(false);
                             countcapsChain++;
                         }
                         if (i + gridSize + 1 >= 0 && i + gridSize + 1 < cellCount)
                         {
-                            grid[xIndex + 1, zIndex + 1].SetActive(false);
+                            grid[row + 1, col + 1].SetActive(false);
                             countcapsChain++;
                         }
                     }
