@@ -24,9 +24,9 @@ public class GridManager : MonoBehaviour
     /// UpdateGrid looks a cell up here to decide whether to clear its neighbours.
     /// </summary>
     public int[] locatons = new int[100];
-    private markMineEasy markmine1;
+    private markMineEasy markMine;
     /// <summary>
-    /// Counts the caps hidden around one touched cell. It is passed to markmine1.
+    /// Counts the caps hidden around one touched cell. It is passed to markMine.
     /// </summary>
     public int countcapsChain;
     private void Start()
@@ -34,12 +34,12 @@ public class GridManager : MonoBehaviour
         GenerateGrid();
     }
     /// <summary>
-    /// Awake runs before Start, so markmine1 is found before the board exists or any cap can be
+    /// Awake runs before Start, so markMine is found before the board exists or any cap can be
     /// touched.
     /// </summary>
     private void Awake()
     {
-        markmine1 = FindObjectOfType<markMineEasy>();
+        markMine = FindObjectOfType<markMineEasy>();
     }
     /// <summary>
     /// Places mines, spawns one tile per cell, puts a cap above each, and records zero tiles for
@@ -85,18 +85,15 @@ public class GridManager : MonoBehaviour
         GameObject platform = (GameObject)Instantiate(Resources.Load("platformBase"));
         GameObject ball = (GameObject)Instantiate(Resources.Load("Character"));
         GameObject BaseBoard = (GameObject)Instantiate(Resources.Load("BaseBoard"));
-        GameObject basebase;
         // The platform, ball and board copies are parented to this object at fixed positions off
         // the grid's corner.
-        basebase = Instantiate<GameObject>(platform, this.transform);
-        basebase.transform.position = new Vector3(-2, 0, -2);
-        GameObject basecharacter;
-        basecharacter = Instantiate<GameObject>(ball, this.transform);
-        basecharacter.transform.position = new Vector3(-2, 2, -2.5f);
+        GameObject platformCopy = Instantiate<GameObject>(platform, this.transform);
+        platformCopy.transform.position = new Vector3(-2, 0, -2);
+        GameObject ballCopy = Instantiate<GameObject>(ball, this.transform);
+        ballCopy.transform.position = new Vector3(-2, 2, -2.5f);
 
-        GameObject Base;
-        Base = Instantiate<GameObject>(BaseBoard, this.transform);
-        Base.transform.position = new Vector3(-2, 0, -2);
+        GameObject boardCopy = Instantiate<GameObject>(BaseBoard, this.transform);
+        boardCopy.transform.position = new Vector3(-2, 0, -2);
 
 
 
@@ -238,9 +235,9 @@ public class GridManager : MonoBehaviour
     /// Called with the cap the ball just touched. If that cell holds a zero tile, hides the caps
     /// around it and reports how many.
     /// </summary>
-    public void UpdateGrid(GameObject gridcheck)
+    public void UpdateGrid(GameObject cap)
     {
-        grid1 = gridcheck;
+        grid1 = cap;
         int gridSize = rows;
         int cellCount = rows * cols;
         // A linear scan finds the touched cap's cell. Matching is by reference, so the cap still
@@ -253,7 +250,7 @@ public class GridManager : MonoBehaviour
             // Reset on every scanned cell, so the reported value covers only the matched cell.
             countcapsChain = 0;
 
-            if (grid[row, col] == gridcheck)
+            if (grid[row, col] == cap)
             {
                 // Only zero cells chain. A numbered cell uncovers just itself.
                 if (Array.IndexOf(locatons, i) != -1)
@@ -366,7 +363,7 @@ public class GridManager : MonoBehaviour
                     Debug.Log("countcapsChain" + countcapsChain);
                     // Only the ring around the touched cell is hidden. Zero tiles uncovered here
                     // do not clear their own rings from this call.
-                    markmine1.chaincapCount(countcapsChain);
+                    markMine.chaincapCount(countcapsChain);
                 }
             }
         }

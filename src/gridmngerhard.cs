@@ -23,9 +23,9 @@ public class gridmngerhard : MonoBehaviour
     /// UpdateGrid looks a cell up here to decide whether to clear its neighbours.
     /// </summary>
     public int[] locatons = new int[100];
-    private markMinehard markmine1;
+    private markMinehard markMine;
     /// <summary>
-    /// Counts the caps hidden around one touched cell. It is passed to markmine1.
+    /// Counts the caps hidden around one touched cell. It is passed to markMine.
     /// </summary>
     public int countcapsChain;
     private void Start()
@@ -33,12 +33,12 @@ public class gridmngerhard : MonoBehaviour
         GenerateGrid();
     }
     /// <summary>
-    /// Awake runs before Start, so markmine1 is found before the board exists or any cap can be
+    /// Awake runs before Start, so markMine is found before the board exists or any cap can be
     /// touched.
     /// </summary>
     private void Awake()
     {
-        markmine1 = FindObjectOfType<markMinehard>();
+        markMine = FindObjectOfType<markMinehard>();
     }
     /// <summary>
     /// Places mines, spawns one tile per cell, puts a cap above each, and records zero tiles for
@@ -84,18 +84,15 @@ public class gridmngerhard : MonoBehaviour
         GameObject platform = (GameObject)Instantiate(Resources.Load("platformBase"));
         GameObject ball = (GameObject)Instantiate(Resources.Load("Character"));
         GameObject BaseBoard = (GameObject)Instantiate(Resources.Load("BaseBoard"));
-        GameObject basebase;
         // The platform, ball and board copies are parented to this object at fixed positions off
         // the grid's corner.
-        basebase = Instantiate<GameObject>(platform, this.transform);
-        basebase.transform.position = new Vector3(-2, 0, -2);
-        GameObject basecharacter;
-        basecharacter = Instantiate<GameObject>(ball, this.transform);
-        basecharacter.transform.position = new Vector3(-2, 2, -2.5f);
+        GameObject platformCopy = Instantiate<GameObject>(platform, this.transform);
+        platformCopy.transform.position = new Vector3(-2, 0, -2);
+        GameObject ballCopy = Instantiate<GameObject>(ball, this.transform);
+        ballCopy.transform.position = new Vector3(-2, 2, -2.5f);
 
-        GameObject Base;
-        Base = Instantiate<GameObject>(BaseBoard, this.transform);
-        Base.transform.position = new Vector3(-2, 0, -2);
+        GameObject boardCopy = Instantiate<GameObject>(BaseBoard, this.transform);
+        boardCopy.transform.position = new Vector3(-2, 0, -2);
 
 
 
@@ -237,9 +234,9 @@ public class gridmngerhard : MonoBehaviour
     /// Called with the cap the ball just touched. If that cell holds a zero tile, hides the caps
     /// around it and reports how many.
     /// </summary>
-    public void UpdateGrid(GameObject gridcheck)
+    public void UpdateGrid(GameObject cap)
     {
-        grid1 = gridcheck;
+        grid1 = cap;
         int gridSize = rows;
         int cellCount = rows * cols;
         // A linear scan finds the touched cap's cell. Matching is by reference, so the cap still
@@ -252,7 +249,7 @@ public class gridmngerhard : MonoBehaviour
             // Reset on every scanned cell, so the reported value covers only the matched cell.
             countcapsChain = 0;
 
-            if (grid[row, col] == gridcheck)
+            if (grid[row, col] == cap)
             {
                 // Only zero cells chain. A numbered cell uncovers just itself.
                 if (Array.IndexOf(locatons, i) != -1)
@@ -365,7 +362,7 @@ public class gridmngerhard : MonoBehaviour
                     Debug.Log("countcapsChain" + countcapsChain);
                     // Only the ring around the touched cell is hidden. Zero tiles uncovered here
                     // do not clear their own rings from this call.
-                    markmine1.chaincapCount(countcapsChain);
+                    markMine.chaincapCount(countcapsChain);
                 }
             }
         }

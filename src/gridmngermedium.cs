@@ -26,7 +26,7 @@ public class gridmngermedium : MonoBehaviour
     /// </summary>
     public int[] locatons = new int[100];
     public GameObject grid1;
-    private markMinemedium markmine1;
+    private markMinemedium markMine;
     public int countcapsChain;
     
     void Start()
@@ -44,13 +44,13 @@ public class gridmngermedium : MonoBehaviour
         // This is resolved in Awake so it is set before any UpdateGrid call. FindObjectOfType
         // returns null when the scene has no markMinemedium, and UpdateGrid then throws on
         // reaching a zero tile.
-        markmine1 = FindObjectOfType<markMinemedium>();
+        markMine = FindObjectOfType<markMinemedium>();
     }
    
     void GenerateGrid()
     {
         int totalTiles = rows * cols;
-        int q = 0;
+        int counter = 0;
         // Unused slots of locatons hold -1, which matches no cell.
         System.Array.Fill(locatons, -1);
         System.Random random = new System.Random();
@@ -84,12 +84,12 @@ public class gridmngermedium : MonoBehaviour
         GameObject gameBase = (GameObject)GameObject.Instantiate(Resources.Load("platformBase"));
         GameObject character = (GameObject)GameObject.Instantiate(Resources.Load("Character"));
         GameObject baseboard = (GameObject)GameObject.Instantiate(Resources.Load("BaseBoard"));
-        GameObject newtile1 = Instantiate(gameBase, transform);
-        newtile1.transform.position = new Vector3(-2.0f, 0, -2);
-        GameObject newtile2 = Instantiate(character, transform);
-        newtile2.transform.position = new Vector3(-2.0f, 2, -2.5f);
-        GameObject newtile3 = Instantiate(baseboard, transform);
-        newtile3.transform.position = new Vector3(-2.0f, 0, -2);
+        GameObject platformCopy = Instantiate(gameBase, transform);
+        platformCopy.transform.position = new Vector3(-2.0f, 0, -2);
+        GameObject ballCopy = Instantiate(character, transform);
+        ballCopy.transform.position = new Vector3(-2.0f, 2, -2.5f);
+        GameObject boardCopy = Instantiate(baseboard, transform);
+        boardCopy.transform.position = new Vector3(-2.0f, 0, -2);
 
         for (int i = 0; i < totalTiles; i++)
         {
@@ -173,8 +173,8 @@ public class gridmngermedium : MonoBehaviour
                         newtiles.transform.position = new Vector3(xPos, yPos, zPos);
                         // Only zero tiles are recorded, and UpdateGrid opens caps only around
                         // these.
-                        locatons[q] = i;
-                        q++;
+                        locatons[counter] = i;
+                        counter++;
                         break;
                     case 1:
                         GameObject newtile1s = Instantiate(oneTile, transform);
@@ -247,9 +247,9 @@ public class gridmngermedium : MonoBehaviour
     /// neighbour offsets and passes the number hidden to markMinemedium.chaincapCount. A cap over a
     /// numbered or mine tile changes nothing.
     /// </summary>
-    public void UpdateGrid(GameObject gridcheck)
+    public void UpdateGrid(GameObject cap)
     {
-        grid1 = gridcheck;
+        grid1 = cap;
         var adj = rows;
         int totalTiles = rows * cols;
         for (int i = 0; i < totalTiles; i++)
@@ -259,7 +259,7 @@ public class gridmngermedium : MonoBehaviour
             // This is reset for every tile index, so only the count for the matching tile is
             // reported.
             countcapsChain = 0;
-            if (grid[row, col] == gridcheck && System.Array.IndexOf(locatons, i) != -1)
+            if (grid[row, col] == cap && System.Array.IndexOf(locatons, i) != -1)
             {
 
                 Debug.Log(row + " , " + col + " , " + i + " , " + adj);
@@ -365,7 +365,7 @@ public class gridmngermedium : MonoBehaviour
                     }
                 }
                 Debug.Log("countcapsChain" + countcapsChain);
-                markmine1.chaincapCount(countcapsChain);
+                markMine.chaincapCount(countcapsChain);
                 
             }
         }
