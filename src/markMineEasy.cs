@@ -47,8 +47,8 @@ public class markMineEasy : MonoBehaviour
             minePos.x = charPos.x - 1;
             minePos.y = charPos.y;
             minePos.z = charPos.z - 1;
-            GameObject newtile1 = Instantiate(Cube, transform);
-            newtile1.transform.position = minePos;
+            GameObject mark = Instantiate(Cube, transform);
+            mark.transform.position = minePos;
         }
 
         if (Input.GetKeyDown("[2]"))
@@ -57,8 +57,8 @@ public class markMineEasy : MonoBehaviour
             minePos.x = charPos.x ;
             minePos.y = charPos.y;
             minePos.z = charPos.z - 1;
-            GameObject newtile1 = Instantiate(Cube, transform);
-            newtile1.transform.position = minePos;
+            GameObject mark = Instantiate(Cube, transform);
+            mark.transform.position = minePos;
         }
         if (Input.GetKeyDown("[3]"))
         {
@@ -66,8 +66,8 @@ public class markMineEasy : MonoBehaviour
             minePos.x = charPos.x + 1;
             minePos.y = charPos.y;
             minePos.z = charPos.z - 1;
-            GameObject newtile1 = Instantiate(Cube, transform);
-            newtile1.transform.position = minePos;
+            GameObject mark = Instantiate(Cube, transform);
+            mark.transform.position = minePos;
         }
 
         if (Input.GetKeyDown("[4]"))
@@ -76,8 +76,8 @@ public class markMineEasy : MonoBehaviour
             minePos.x = charPos.x - 1;
             minePos.y = charPos.y;
             minePos.z = charPos.z ;
-            GameObject newtile1 = Instantiate(Cube, transform);
-            newtile1.transform.position = minePos;
+            GameObject mark = Instantiate(Cube, transform);
+            mark.transform.position = minePos;
         }
 
         if (Input.GetKeyDown("[6]"))
@@ -86,8 +86,8 @@ public class markMineEasy : MonoBehaviour
             minePos.x = charPos.x + 1;
             minePos.y = charPos.y;
             minePos.z = charPos.z ;
-            GameObject newtile1 = Instantiate(Cube, transform);
-            newtile1.transform.position = minePos;
+            GameObject mark = Instantiate(Cube, transform);
+            mark.transform.position = minePos;
         }
 
         if (Input.GetKeyDown("[7]"))
@@ -96,8 +96,8 @@ public class markMineEasy : MonoBehaviour
             minePos.x = charPos.x - 1;
             minePos.y = charPos.y;
             minePos.z = charPos.z + 1;
-            GameObject newtile1 = Instantiate(Cube, transform);
-            newtile1.transform.position = minePos;
+            GameObject mark = Instantiate(Cube, transform);
+            mark.transform.position = minePos;
         }
 
         if (Input.GetKeyDown("[8]"))
@@ -106,8 +106,8 @@ public class markMineEasy : MonoBehaviour
             minePos.x = charPos.x ;
             minePos.y = charPos.y;
             minePos.z = charPos.z + 1;
-            GameObject newtile1 = Instantiate(Cube, transform);
-            newtile1.transform.position = minePos;
+            GameObject mark = Instantiate(Cube, transform);
+            mark.transform.position = minePos;
         }
 
         if (Input.GetKeyDown("[9]"))
@@ -116,8 +116,8 @@ public class markMineEasy : MonoBehaviour
             minePos.x = charPos.x + 1;
             minePos.y = charPos.y;
             minePos.z = charPos.z + 1;
-            GameObject newtile1 = Instantiate(Cube, transform);
-            newtile1.transform.position = minePos;
+            GameObject mark = Instantiate(Cube, transform);
+            mark.transform.position = minePos;
         }
 
         if (Input.GetMouseButtonDown(0))

@@ -46,8 +46,8 @@ public class markMinemedium : MonoBehaviour
             minePos.x = charPos.x - 1;
             minePos.y = charPos.y;
             minePos.z = charPos.z - 1;
-            GameObject newtile1 = Instantiate(Cube, transform);
-            newtile1.transform.position = minePos;
+            GameObject mark = Instantiate(Cube, transform);
+            mark.transform.position = minePos;
         }
 
         if (Input.GetKeyDown("[2]"))
@@ -56,8 +56,8 @@ public class markMinemedium : MonoBehaviour
             minePos.x = charPos.x ;
             minePos.y = charPos.y;
             minePos.z = charPos.z - 1;
-            GameObject newtile1 = Instantiate(Cube, transform);
-            newtile1.transform.position = minePos;
+            GameObject mark = Instantiate(Cube, transform);
+            mark.transform.position = minePos;
         }
         if (Input.GetKeyDown("[3]"))
         {
@@ -65,8 +65,8 @@ public class markMinemedium : MonoBehaviour
             minePos.x = charPos.x + 1;
             minePos.y = charPos.y;
             minePos.z = charPos.z - 1;
-            GameObject newtile1 = Instantiate(Cube, transform);
-            newtile1.transform.position = minePos;
+            GameObject mark = Instantiate(Cube, transform);
+            mark.transform.position = minePos;
         }
 
         if (Input.GetKeyDown("[4]"))
@@ -75,8 +75,8 @@ public class markMinemedium : MonoBehaviour
             minePos.x = charPos.x - 1;
             minePos.y = charPos.y;
             minePos.z = charPos.z ;
-            GameObject newtile1 = Instantiate(Cube, transform);
-            newtile1.transform.position = minePos;
+            GameObject mark = Instantiate(Cube, transform);
+            mark.transform.position = minePos;
         }
 
         if (Input.GetKeyDown("[6]"))
@@ -85,8 +85,8 @@ public class markMinemedium : MonoBehaviour
             minePos.x = charPos.x + 1;
             minePos.y = charPos.y;
             minePos.z = charPos.z;
-            GameObject newtile1 = Instantiate(Cube, transform);
-            newtile1.transform.position = minePos;
+            GameObject mark = Instantiate(Cube, transform);
+            mark.transform.position = minePos;
         }
 
         if (Input.GetKeyDown("[7]"))
@@ -95,8 +95,8 @@ public class markMinemedium : MonoBehaviour
             minePos.x = charPos.x - 1;
             minePos.y = charPos.y;
             minePos.z = charPos.z + 1;
-            GameObject newtile1 = Instantiate(Cube, transform);
-            newtile1.transform.position = minePos;
+            GameObject mark = Instantiate(Cube, transform);
+            mark.transform.position = minePos;
         }
 
         if (Input.GetKeyDown("[8]"))
@@ -105,8 +105,8 @@ public class markMinemedium : MonoBehaviour
             minePos.x = charPos.x ;
             minePos.y = charPos.y;
             minePos.z = charPos.z + 1;
-            GameObject newtile1 = Instantiate(Cube, transform);
-            newtile1.transform.position = minePos;
+            GameObject mark = Instantiate(Cube, transform);
+            mark.transform.position = minePos;
         }
 
         if (Input.GetKeyDown("[9]"))
@@ -115,8 +115,8 @@ public class markMinemedium : MonoBehaviour
             minePos.x = charPos.x + 1;
             minePos.y = charPos.y;
             minePos.z = charPos.z + 1;
-            GameObject newtile1 = Instantiate(Cube, transform);
-            newtile1.transform.position = minePos;
+            GameObject mark = Instantiate(Cube, transform);
+            mark.transform.position = minePos;
         }
 
         if (Input.GetMouseButtonDown(0))
