@@ -59,7 +59,7 @@ public class gridmngermedium : MonoBehaviour
         // Draws until 20 distinct indices are found. Indices with i % rows == 0 are rejected, so
         // column 0 never holds a mine. That leaves 90 candidates, so the loop ends. System.Random
         // is seeded from the clock, giving a new layout each run.
-        for (int i = 0; mineCount < 20; i++)
+        while (mineCount < 20)
         {
             int mineLocation = random.Next(0, totalTiles);
             if (!mineLocations.Contains(mineLocation)&&mineLocation%rows!=0)
